@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using TankGame;
+using static TankGame;
 
 public class GameMainmenu : MonoBehaviour 
 {

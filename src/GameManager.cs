@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour
 
     public void AddPlayerScore()
     {
-
+        TankGame.PlayerScore++;
     }
 	
 	public void NewGame ()
