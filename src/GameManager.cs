@@ -127,7 +127,7 @@ public class GameManager : MonoBehaviour
 				surviveTimer--;		
 			}
 			
-			if (surviveTimer <= 0)
+			if (surviveTimer <= 0 && !isGameOver)
 			{			
 				LevelComplete ();			
 			}

@@ -155,6 +155,14 @@ public class JobTests {
 
 	[Fact]
 	public void SurviveWin () {
+		PlayerPrefs.SetInt("loaded_level_index", 5);
+		Battle(GameManager.GameType.Survive);
+		manager.surviveTimer = 1;
+		player.TargetTank = null;
+		Engine.Frame(5);
+		Assert.Equal((true, false, 0), (hud.GameOverUI.activeSelf, hud.LevelCompleteUI.activeSelf, PlayerPrefs.GetInt("level6", 0)));
+		Assert.Equal(1, Count("Advert: interstitial"));
+
 		Battle(GameManager.GameType.Survive);
 		manager.surviveTimer = 3725;
 		Engine.Frame(0);
