@@ -1,4 +1,4 @@
-// The start: does the engine's part (builds a battle scene as the editor would wire it, runs frames)
+// Runs the game without Unity: does the engine's part (builds a battle scene as the editor would wire it, runs frames)
 // and the player's part (presses buttons), printing what the player would see.
 using System;
 using HWRWeaponSystem;

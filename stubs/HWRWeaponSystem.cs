@@ -1,4 +1,4 @@
-// Stand-in for the HWR weapon system package: only the members src/ calls, written from those callers.
+// Stand-in for the HWR weapon system package: only the members src/ uses.
 using UnityEngine;
 
 namespace HWRWeaponSystem

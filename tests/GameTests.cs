@@ -9,9 +9,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of the plan, through src/ as the example joins it.
+/// The game's scripts, run through a battle scene built as the example builds it.
 /// </summary>
-public class JobTests {
+public class GameTests {
 
 	StringWriter output = new StringWriter();
 	GameManager manager;
@@ -20,7 +20,7 @@ public class JobTests {
 	WeaponLauncher launcher;
 	GameMainmenu menu;
 
-	public JobTests () {
+	public GameTests () {
 		Console.SetOut(output);
 	}
 
