@@ -41,11 +41,11 @@ public class GameMainmenu : MonoBehaviour
     {
         // Next level is the saved index plus one. With nothing saved this gives 1, and after level
         // 14 it gives 15, which loads nothing.
-        int loadedLevel = PlayerPrefs.GetInt(LEVEL_INDEX, 0) + 1;  
-        if (loadedLevel == 15)
+        int nextLevel = PlayerPrefs.GetInt(LEVEL_INDEX, 0) + 1;  
+        if (nextLevel == 15)
             return;
 
-        PlayLevel ( loadedLevel );
+        PlayLevel ( nextLevel );
     }
 
     public void PlayLevel (string levelName)
@@ -64,8 +64,8 @@ public class GameMainmenu : MonoBehaviour
         // restarts through the loader.
         if (TankGameManager.TankControl.TargetTank == null)
         {
-            GameManager gmg = FindObjectOfType<GameManager>();
-            if (gmg != null && gmg.gameType == GameManager.GameType.Endless)
+            GameManager gameManager = FindObjectOfType<GameManager>();
+            if (gameManager != null && gameManager.gameType == GameManager.GameType.Endless)
             {
                 PlayEndlessMode();
             }
