@@ -152,7 +152,7 @@ public class GameManager : MonoBehaviour
 
         // Unlocks the level after the loaded one: loaded index 3 sets "level4" to 1. Nothing is
         // written for index 15 or above.
-        int index = (PlayerPrefs.GetInt(LEVEL_INDEX, 0)) + 1;
+        int index = PlayerPrefs.GetInt(LEVEL_INDEX, 0) + 1;
 
         if (index < 15)
         {

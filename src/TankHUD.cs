@@ -119,9 +119,9 @@ public class TankHUD : MonoBehaviour {
 		
 			if (HPText != null) {
 
-                // The float casts avoid integer division. HP 50 of FULLHP 200 gives 0.25, a
+                // The float cast avoids integer division. HP 50 of FULLHP 200 gives 0.25, a
                 // quarter of the way from the empty colour to the full one.
-                healthHUD.color = Color.Lerp(emptyHealthColor, fullHealthColor, (float)TankController.TargetTank.HP / (float)TankController.TargetTank.FULLHP);
+                healthHUD.color = Color.Lerp(emptyHealthColor, fullHealthColor, (float)TankController.TargetTank.HP / TankController.TargetTank.FULLHP);
                     
                 HPText.text = TankController.TargetTank.HP.ToString();               
 
